@@ -127,7 +127,7 @@ public class creatorNivel : MonoBehaviour {
 
     void FixedUpdate()
     {
-        if (timpStart - Time.time % 5 == 0)
+        if ((Time.time - timpStart) % 5 == 0)
         {
             vitezaJocului += 0.5f;
         }
