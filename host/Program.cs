@@ -124,7 +124,7 @@ public static class Gazda
         }
     }
 
-    /// <summary>What a player would see: the scene, every Text, and the menu's or the game's state.</summary>
+    /// <summary>What a player would see: the scene, every Text, and the menu's or the game's state, with the track ahead.</summary>
     public static void Afiseaza()
     {
         Console.WriteLine($"== scena {Application.loadedLevel}, timpul {Time.time:0.##} s, volumul muzicii {UnityEngine.Object.FindObjectOfType<controlerMuzica>().GetComponent<AudioSource>().volume:0.##}");
@@ -141,5 +141,14 @@ public static class Gazda
         Console.WriteLine($"   Jucator la inaltimea {jucator.transform.position.y:0.##}, stare {jucator.GetComponent<Animator>().GetInteger("stareAnimatie")}; " +
             $"viteza {camera.GetComponent<creatorNivel>().vitezaJocului}; camera la {camera.transform.eulerAngles.z} grade; " +
             "sange: " + (GameObject.Find("Sange").GetComponent<SpriteRenderer>().enabled ? "da" : "nu"));
+        // pista vazuta de la jucator spre dreapta: inaltimea fiecarei faiante, '.' gol, '*' inamic
+        var pista = new string(' ', 20).ToCharArray();
+        foreach (Transform t in GameObject.Find("layerJoc").transform)
+        {
+            int x = (int)Math.Floor(t.position.x + 0.5);
+            if (x >= 0 && x < 20 && t.name != "PowerUp" && pista[x] != '*')
+                pista[x] = t.name == "inamic(Clone)" ? '*' : t.name == "gol(Clone)" ? '.' : (char)('0' + (int)Math.Round(t.position.y));
+        }
+        Console.WriteLine("   pista: " + new string(pista));
     }
 }
