@@ -9,7 +9,7 @@ Gazda.Afiseaza();
 for (string linie; !Motor.oprit && (linie = Console.ReadLine()) != null;)
 {
     try { Gazda.Executa(linie); }
-    catch (Exception e) { Console.WriteLine("Eroare: " + e.Message); }
+    catch (Exception e) { Console.WriteLine("Eroare: " + e.GetBaseException().Message); }
     Gazda.Afiseaza();
 }
 
