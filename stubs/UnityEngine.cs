@@ -296,9 +296,10 @@ namespace UnityEngine
                 var c = corp.collider2D;
                 float josVechi = t.position.y - (c is null ? 0 : c.size.y / 2);
                 t.position = t.position + new Vector3(corp.velocity.x * dt, corp.velocity.y * dt, 0);
+                if (c is null) continue;
                 foreach (var alt in colidere)
                 {
-                    if (c is null || !c.enabled || alt.gameObject == corp.gameObject) continue;
+                    if (!c.enabled || alt.gameObject == corp.gameObject) continue;
                     float sus = alt.transform.position.y + alt.size.y / 2;
                     if (alt.isTrigger)
                     {

@@ -27,6 +27,7 @@ public abstract class Baza
     protected static Rigidbody2D Corp => Jucator.rigidbody2D;
     protected static int Stare => Jucator.GetComponent<Animator>().GetInteger("stareAnimatie");
     protected static controlerScor Scor => Gaseste("Camera Principala").GetComponent<controlerScor>();
+    protected static creatorNivel Creator => Gaseste("Camera Principala").GetComponent<creatorNivel>();
     protected static int Sunete(string clip) => Motor.jurnal.Count(l => l.StartsWith("Sunet") && l.Contains(clip));
 
     /// <summary>Presses Play with 10 lives; a floating player neither falls nor lands.</summary>
@@ -59,6 +60,14 @@ public abstract class Baza
     {
         obiect.transform.position = Jucator.transform.position;
         Comanda("frames 1");
+    }
+
+    protected static GameObject AtingePowerUp(string rasplata)
+    {
+        var powerUp = Gaseste("PowerUp");
+        powerUp.GetComponent<SpriteRenderer>().sprite = new Sprite { name = rasplata };
+        AtingeJucatorul(powerUp);
+        return powerUp;
     }
 }
 
@@ -144,7 +153,7 @@ public class Joburi : Baza
             Assert.Equal(numar, Motor.obiecte.Count(g => g.name == nume + "(Clone)"));
         var layerJoc = Gaseste("layerJoc").transform;
         var layerFundal = Gaseste("layerFundal").transform;
-        var creator = Gaseste("Camera Principala").GetComponent<creatorNivel>();
+        var creator = Creator;
         for (int i = 0; i < 640; i++)
         {
             float x = layerJoc.position.x, fundal = layerFundal.position.x;
@@ -164,11 +173,9 @@ public class Joburi : Baza
         for (int i = 1; i < faiante.Count; i++)
         {
             Assert.Equal(1, faiante[i].position.x - faiante[i - 1].position.x, 3);
-            if (tipuri[i] == 'S' && i > 2)
-            {
-                var inainte = faiante[tipuri.LastIndexOf('D', i)].position.y;
-                Assert.InRange(faiante[i].position.y - inainte, -1, 1);
-            }
+            int dreapta = tipuri.LastIndexOf('D', i);
+            if (tipuri[i] == 'S' && dreapta >= 0)
+                Assert.InRange(faiante[i].position.y - faiante[dreapta].position.y, -1, 1);
         }
         Assert.All(faiante, t => Assert.InRange(t.position.y, 0, 3));
         foreach (var inamic in layerJoc.Cast<Transform>().Where(t => t.name == "inamic(Clone)"))
@@ -219,13 +226,12 @@ public class Joburi : Baza
         }
         Assert.InRange(inaltimi.Max() - inaltimi.Min(), 1, 1.1f);
 
-        powerUp.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "rasplata_0" };
         int puncte = Scor.Puncte;
-        AtingeJucatorul(powerUp);
+        AtingePowerUp("rasplata_0");
         Assert.InRange(Scor.Puncte - puncte, 10, 11);
         Assert.True(powerUp.transform.position.y > 25);
         Assert.Equal(1, Sunete("powerup"));
-        var creator = Gaseste("Camera Principala").GetComponent<creatorNivel>();
+        var creator = Creator;
         void RevinePeste5VirgulaCinci(float atins)
         {
             Assert.True(Asteapta(() => powerUp.transform.position.y < 20 && powerUp.transform.position.x > 5, 64 * 10));
@@ -365,13 +371,10 @@ public class Reguli : Baza
     public void PowerUpulIntoarceCamerasiAruncaJucatorul()
     {
         Joaca();
-        var powerUp = Gaseste("PowerUp");
-        powerUp.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "rasplata_1" };
-        AtingeJucatorul(powerUp);
+        AtingePowerUp("rasplata_1");
         Assert.Equal(180f, Gaseste("Camera Principala").transform.eulerAngles.z);
         Comanda("frames 1");
-        powerUp.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "rasplata_2" };
-        AtingeJucatorul(powerUp);
+        AtingePowerUp("rasplata_2");
         Assert.True(Corp.velocity.y > 15);
     }
 
@@ -414,6 +417,6 @@ public class Reguli : Baza
         Comanda("frames 320");
         Joaca(plutitor: true);
         Comanda("frames 703");
-        Assert.Equal(7.5f, Gaseste("Camera Principala").GetComponent<creatorNivel>().vitezaJocului);
+        Assert.Equal(7.5f, Creator.vitezaJocului);
     }
 }
