@@ -127,7 +127,7 @@ public class creatorNivel : MonoBehaviour {
 
     void FixedUpdate()
     {
-        if ((Time.time - timpStart) % 5 == 0)
+        if (Mathf.Floor((Time.time - timpStart) / 5) != Mathf.Floor((Time.time - Time.deltaTime - timpStart) / 5))
         {
             vitezaJocului += 0.5f;
         }

@@ -29,7 +29,11 @@ namespace UnityEngine
         public override string ToString() => $"({x:0.##}, {y:0.##})";
     }
 
-    public static class Mathf { public static float Abs(float f) => Math.Abs(f); }
+    public static class Mathf
+    {
+        public static float Abs(float f) => Math.Abs(f);
+        public static float Floor(float f) => MathF.Floor(f);
+    }
 
     public static class Random { public static int Range(int min, int max) => System.Random.Shared.Next(min, max); }
 

@@ -418,5 +418,10 @@ public class Reguli : Baza
         Joaca(plutitor: true);
         Comanda("frames 703");
         Assert.Equal(7.5f, Creator.vitezaJocului);
+        // Unity's own step of 0.02 s never sums to a whole 5 s.
+        Time.deltaTime = 0.02f;
+        try { Comanda("frames 250"); }
+        finally { Time.deltaTime = 1 / 64f; }
+        Assert.Equal(8f, Creator.vitezaJocului);
     }
 }
