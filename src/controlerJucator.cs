@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class controlerJucator : MonoBehaviour {
 
-    #region Variabels
+    #region Variables
     /// <summary>
     /// True while the jump input is held. On landing, FixedUpdate jumps again if it is still set.
     /// </summary>

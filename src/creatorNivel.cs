@@ -331,7 +331,7 @@ public class creatorNivel : MonoBehaviour {
 
             if (ultimaFaianta == "gol")
             {
-                schmbaInaltimea();
+                schimbaInaltimea();
 
                 alegeFaianta("stanga");
                 numarulDeCentre = Random.Range(1, 8);
@@ -351,7 +351,7 @@ public class creatorNivel : MonoBehaviour {
 
     }
 
-    void schmbaInaltimea()
+    void schimbaInaltimea()
     {
         // Height moves one step toward a random target from 0 to 3. It starts at 0, stays within 0
         // to 3 and changes by at most 1 per platform. At 2 with a draw of 0, it becomes 1.
