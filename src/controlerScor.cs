@@ -126,7 +126,8 @@ public class controlerScor : MonoBehaviour {
     }
 
     /// <summary>
-    /// The hash and the value are written together. dec accepts the value only when both agree.
+    /// The hash and the value are written together. verificaScorul accepts the value only when both
+    /// agree.
     /// </summary>
     public void salveazaValoare(int val)
     {
@@ -139,7 +140,7 @@ public class controlerScor : MonoBehaviour {
     /// An empty hash (first run) stores 0. A hash that does not match the stored score also resets
     /// it to 0. Both cases return 0.
     /// </summary>
-    private int dec(string val)
+    private int verificaScorul(string val)
     {
 
 
@@ -168,7 +169,7 @@ public class controlerScor : MonoBehaviour {
     private int iaCelMaiBunScorDinDB()
     {
 
-        return dec(PlayerPrefs.GetString("scor_hash"));
+        return verificaScorul(PlayerPrefs.GetString("scor_hash"));
 
     }
 
