@@ -49,7 +49,7 @@ public class controlerButoane : MonoBehaviour {
     public void ApasatSunet()
     {
         //aflu vecinul panoului Sunt creat cu o variabila temporara
-        Vector3 temp = new Vector3(posPanelButoane.transform.position.x, posPanelButoane.transform.position.y, posPanelButoane.transform.position.z);
+        Vector3 temp = posPanelButoane.transform.position;
 
         //schimb locul celor doua panouri
         posPanelButoane.transform.position = posPanelSunet.transform.position;
@@ -59,7 +59,7 @@ public class controlerButoane : MonoBehaviour {
     public void ApasatSunetInapoi()
     {
         //aflu vecinul panoului Sunet cu reintializarea variabilei
-        Vector3 temp = new Vector3(posPanelSunet.transform.position.x, posPanelSunet.transform.position.y, posPanelSunet.transform.position.z);
+        Vector3 temp = posPanelSunet.transform.position;
 
         //schimb locul celor doua panouri
         posPanelSunet.transform.position = posPanelButoane.transform.position;
@@ -71,7 +71,7 @@ public class controlerButoane : MonoBehaviour {
     public void ApasatCredite()
     {
         //aflu vecinul panoului Credite cu o variabila temporara
-        Vector3 temp = new Vector3(posPanelButoane.transform.position.x, posPanelButoane.transform.position.y, posPanelButoane.transform.position.z);
+        Vector3 temp = posPanelButoane.transform.position;
 
         //schimb locul celor doua panouri
         posPanelButoane.transform.position = posPanelCredite.transform.position;
@@ -81,7 +81,7 @@ public class controlerButoane : MonoBehaviour {
     public void ApasatCrediteInapoi()
     {
         //aflu vecinul panoului Credite cu reintializarea variabilei
-        Vector3 temp = new Vector3(posPanelCredite.transform.position.x, posPanelCredite.transform.position.y, posPanelCredite.transform.position.z);
+        Vector3 temp = posPanelCredite.transform.position;
 
         //schimb locul celor doua panouri
         posPanelCredite.transform.position = posPanelButoane.transform.position;

@@ -46,12 +46,12 @@ public class controlerInput : MonoBehaviour {
         }
         else
         {
-            if ((Input.GetMouseButtonDown(0)))
+            if (Input.GetMouseButtonDown(0))
             {
                 interpreteazaInput(true);
             }
 
-            if ((Input.GetMouseButtonUp(0)))
+            if (Input.GetMouseButtonUp(0))
             {
                 interpreteazaInput(false);
             }

@@ -52,8 +52,8 @@ public class controlerSunet : MonoBehaviour {
     public void volume()
     {
         //pentru fiecare "sursa audio", setez volumu sa fie ce e setat in slederele(slider) de sunet
-        foreach (AudioSource surseAudio in _surseAudio){
-            surseAudio.volume = FindObjectOfType<controlerMuzica>().GetComponent<AudioSource>().volume;
+        foreach (AudioSource sursaAudio in _surseAudio){
+            sursaAudio.volume = FindObjectOfType<controlerMuzica>().GetComponent<AudioSource>().volume;
         }
     }
 
