@@ -98,9 +98,9 @@ public class creatorNivel : MonoBehaviour {
         }
         for (int j = 0; j < 10; j++)
         {
-            GameObject faianta = Instantiate(Resources.Load("inamic", typeof(GameObject))) as GameObject;
-            faianta.transform.parent = faiante.transform.FindChild("criminali").transform;
-            faianta.transform.position = Vector2.zero;
+            GameObject inamic = Instantiate(Resources.Load("inamic", typeof(GameObject))) as GameObject;
+            inamic.transform.parent = faiante.transform.FindChild("criminali").transform;
+            inamic.transform.position = Vector2.zero;
         }
 
         //sa pot fi dezactivate cand nu sunt in joc
@@ -378,11 +378,11 @@ public class creatorNivel : MonoBehaviour {
         // is placed.
         if (Random.Range(0, 4) == 1) //media este de 1/4 random.
         {
-            GameObject faianta = faiante.transform.FindChild("criminali")
+            GameObject inamic = faiante.transform.FindChild("criminali")
                                             .transform.GetChild(0).gameObject;
-            faianta.transform.parent = layerJoc.transform;
+            inamic.transform.parent = layerJoc.transform;
             // The enemy takes the x the next tile will get, 2.75 units above the ground height.
-            faianta.transform.position = new Vector2(pozFaianta.transform.position.x + latimeFaianta
+            inamic.transform.position = new Vector2(pozFaianta.transform.position.x + latimeFaianta
                 , pozStartJocY + (inaltimeNivel * latimeFaianta + 2.75f));
 
             inamicAdaugat = true;
